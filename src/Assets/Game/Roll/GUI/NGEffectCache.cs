@@ -12,4 +12,19 @@ public class NGEffectCache : MonoBehaviour {
 			}
 		}
 	}
+
+	public XffectComponent GetEffect (string name) {
+		foreach (Transform c in transform) {
+			if (c.name == name) {
+				return c.GetComponent<XffectComponent>();
+			}
+		}
+		return null;
+	}
+
+	public void Reset () {
+		foreach (Transform c in transform) {
+			c.GetComponent<XffectComponent>().DeActive();
+		}
+	}
 }
