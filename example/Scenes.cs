@@ -547,13 +547,14 @@ public static class Scenes {
 			sb.AppendFormat(" t={0:0.0} ball=({1:0.0},{2:0.0},{3:0.0})", gm.GameTime, p.x, p.y, p.z);
 		}
 		var fx = gm.EffectCache.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.GetComponent<XffectComponent>().IsPlaying).Select(t => t.name);
-		sb.Append(" fx: ").Append(string.Join(",", fx)).Append("\n");
-		Show(GUI.transform, sb);
-		sb.Append("\nbuttons: ").Append(string.Join(" ", Tappable()));
+		sb.Append(" fx: ").Append(string.Join(",", fx));
+		var shown = new List<string>();
+		Show(GUI.transform, shown);
+		sb.Append("\n").Append(string.Join(" | ", shown)).Append("\nbuttons: ").Append(string.Join(" ", Tappable()));
 		return sb.ToString();
 	}
 
-	static void Show(Transform t, StringBuilder sb) {
+	static void Show(Transform t, List<string> shown) {
 		if (!t.gameObject.activeSelf) return;
 		string s = null;
 		UILabel l = t.GetComponent<UILabel>();
@@ -570,8 +571,8 @@ public static class Scenes {
 		else if (i != null) s = "input:" + i.value;
 		else if (a != null) s = "(" + a.namePrefix + ")";
 		else if (an != null && !string.IsNullOrEmpty(an.CurrentState)) s = t.name + ":" + an.CurrentState;
-		if (!string.IsNullOrEmpty(s)) sb.Append(s.Replace('\n', ' ')).Append(" | ");
-		foreach (Transform c in t) Show(c, sb);
+		if (!string.IsNullOrEmpty(s)) shown.Add(s.Replace('\n', ' '));
+		foreach (Transform c in t) Show(c, shown);
 	}
 	#endregion
 }

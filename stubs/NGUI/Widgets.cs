@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
+#region Widgets
 public class UIRect : MonoBehaviour {
 	public virtual float alpha { get; set; } = 1;
 }
@@ -65,7 +66,9 @@ public class UISpriteAnimation : MonoBehaviour {
 	public void ResetToBeginning() => mTime = 0;
 	void Update() => mTime += RealTime.deltaTime;
 }
+#endregion
 
+#region Cameras and time
 public static class UICamera {
 	public class MouseOrTouch {
 		public GameObject current;
@@ -81,3 +84,4 @@ public static class NGUITools {
 public static class RealTime {
 	public static float deltaTime => Time.unscaledDeltaTime;
 }
+#endregion

@@ -8,6 +8,7 @@ using System.Text.Json;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine {
+	#region Frame loop
 	public static class EngineLoop {
 		public const float FrameTime = 0.02f;
 		internal static List<GameObject> sObjects = new List<GameObject>();
@@ -33,7 +34,7 @@ namespace UnityEngine {
 
 		static bool Live(MonoBehaviour b) => !b.mDestroyed && b.mAwake && b.enabled && b.gameObject.activeInHierarchy;
 
-		static void Run(string message) {
+		static void Broadcast(string message) {
 			foreach (var b in Components(false).OfType<MonoBehaviour>().ToList()) {
 				if (!Live(b)) continue;
 				if (!b.mStarted) {
@@ -54,20 +55,20 @@ namespace UnityEngine {
 			Time.unscaledDeltaTime = FrameTime;
 			Time.realtimeSinceStartup += FrameTime;
 			WakeAll();
-			Run(null);
-			Run("FixedUpdate");
+			Broadcast(null);
+			Broadcast("FixedUpdate");
 			foreach (var r in Components(true).OfType<Rigidbody>().ToList()) {
 				r.velocity *= Mathf.Clamp01(1 - r.drag * Time.deltaTime);
 				r.transform.position += r.velocity * Time.deltaTime;
 			}
-			Run("Update");
-			Run("LateUpdate");
+			Broadcast("Update");
+			Broadcast("LateUpdate");
 			Input.EndFrame();
 			SceneManager.Finish();
 		}
 
 		public static void Run(float seconds) {
-			for (float t = 0; t < seconds - 0.0001f; t += FrameTime) Step();
+			for (int i = (int)MathF.Ceiling(seconds / FrameTime - 0.001f); i > 0; i--) Step();
 		}
 
 		public static void Reset() {
@@ -82,9 +83,12 @@ namespace UnityEngine {
 			Input.EndFrame();
 			SceneManager.Clear();
 			Random.seed = 0;
+			AudioController.SetGlobalVolume(1);
 		}
 	}
+	#endregion
 
+	#region Time and input
 	public static class Time {
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
@@ -126,7 +130,9 @@ namespace UnityEngine {
 		public static int touchCount => sTouches.Length;
 		public static Touch GetTouch(int i) => new Touch { position = sTouches[i] };
 	}
+	#endregion
 
+	#region Application services
 	public static class Application {
 		public static bool isEditor { get; set; } = true;
 		public static void OpenURL(string url) => Console.WriteLine("open: " + url);
@@ -150,7 +156,9 @@ namespace UnityEngine {
 		public static int Range(int min, int max) => min >= max ? min : sRandom.Next(min, max);
 		public static float Range(float min, float max) => min + (float)sRandom.NextDouble() * (max - min);
 	}
+	#endregion
 
+	#region Assets and saves
 	public static class Resources {
 		internal static Dictionary<string, Object> sAssets = new Dictionary<string, Object>();
 
@@ -182,6 +190,7 @@ namespace UnityEngine {
 		public static void DeleteAll() => Data.Clear();
 		public static void Save() => File.WriteAllText(sPath, JsonSerializer.Serialize(Data));
 	}
+	#endregion
 }
 
 namespace UnityEngine.SceneManagement {

@@ -2,6 +2,7 @@
 using System;
 
 namespace UnityEngine {
+	#region Vectors and rotations
 	public struct Vector2 {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -76,7 +77,9 @@ namespace UnityEngine {
 			return new Vector3(v.x + q.w * tx + q.y * tz - q.z * ty, v.y + q.w * ty + q.z * tx - q.x * tz, v.z + q.w * tz + q.x * ty - q.y * tx);
 		}
 	}
+	#endregion
 
+	#region Colors, math and curves
 	public struct Color {
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -137,4 +140,5 @@ namespace UnityEngine {
 			return mKeys[^1].value;
 		}
 	}
+	#endregion
 }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
+	#region Objects
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class HideInInspector : Attribute { }
@@ -149,7 +150,9 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool mAwake, mStarted;
 	}
+	#endregion
 
+	#region Transform
 	public class Transform : Component, IEnumerable {
 		internal Transform mParent;
 		internal List<Transform> mChildren = new List<Transform>();
@@ -194,4 +197,5 @@ namespace UnityEngine {
 			return new Vector3(D(p.x, localScale.x), D(p.y, localScale.y), D(p.z, localScale.z));
 		}
 	}
+	#endregion
 }

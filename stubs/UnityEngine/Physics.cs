@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
+	#region Physics
 	public class Collider : Component {
 		public bool enabled = true, isTrigger;
 	}
@@ -34,7 +35,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -51,7 +51,7 @@ namespace UnityEngine {
 				var h = Vector3.Scale(b.size, s) * 0.5f;
 				float t0 = 0, t1 = hit.collider ? hit.distance : maxDistance;
 				if (Slab(origin.x, d.x, c.x, h.x, ref t0, ref t1) && Slab(origin.y, d.y, c.y, h.y, ref t0, ref t1) && Slab(origin.z, d.z, c.z, h.z, ref t0, ref t1))
-					hit = new RaycastHit { collider = b, point = origin + d * t0, distance = t0 };
+					hit = new RaycastHit { collider = b, distance = t0 };
 			}
 			return hit.collider;
 		}
@@ -65,7 +65,9 @@ namespace UnityEngine {
 			return t0 <= t1;
 		}
 	}
+	#endregion
 
+	#region Rendering
 	public class Camera : Behaviour {
 		public float orthographicSize = 1;
 		public int cullingMask = -1;
@@ -105,4 +107,5 @@ namespace UnityEngine {
 		public void Play(string state) => CurrentState = state;
 		public void CrossFade(string state, float duration, int layer = -1) => CurrentState = state;
 	}
+	#endregion
 }
