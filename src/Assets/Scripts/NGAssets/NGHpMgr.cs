@@ -124,7 +124,7 @@ public class NGHpMgr : MonoBehaviour
 
 			AudioController.Play ("ui_buy");
 		} else {
-			GameManager.GUIMgr.GUIDlg.Activate (StringTable.GetString ("info_not_enough_gems"), new NGDialogue.DOK (DoCancel), new NGDialogue.DCancel (DoCancel), NGDialogue.EType.Info, 12, false, false, false);
+			GameManager.GUIMgr.GUIDlg.Activate (StringTable.GetString ("info_not_enough_gems"), new NGDialogue.DOK (DoCancel), new NGDialogue.DCancel (DoCancel), NGDialogue.EType.Info, 30, false, false, false);
 		}
 	}
 
