@@ -167,10 +167,7 @@ namespace UnityEngine {
 				value?.mChildren.Add(this);
 			}
 		}
-		public void SetParent(Transform p) => parent = p;
 		public Transform root => mParent ? mParent.root : this;
-		public int childCount => mChildren.Count;
-		public Transform GetChild(int i) => mChildren[i];
 		public IEnumerator GetEnumerator() => mChildren.ToArray().GetEnumerator();
 
 		public Vector3 position {

@@ -89,8 +89,6 @@ namespace UnityEngine {
 		public void SetColor(string n, Color c) => mValues[n] = c;
 		public void SetFloat(string n, float f) => mValues[n] = f;
 		public void SetTextureOffset(string n, Vector2 v) => mValues[n] = v;
-		public Color GetColor(string n) => mValues.TryGetValue(n, out var v) ? (Color)v : default;
-		public float GetFloat(string n) => mValues.TryGetValue(n, out var v) ? (float)v : 0;
 		public Vector2 GetTextureOffset(string n) => mValues.TryGetValue(n, out var v) ? (Vector2)v : default;
 	}
 

@@ -3,7 +3,6 @@ using UnityEngine;
 public class BBaseEvent {
 	public enum EType { LoadLevel, Revival, Hurt, Heal, Asking, TimeFail, Xffect }
 
-	public EType Type;
 	public float StartTime;
 
 	protected float mLastTime;
@@ -11,7 +10,6 @@ public class BBaseEvent {
 	protected bool mIsEntered;
 
 	public BBaseEvent( EType type, float delay, float lastTime ) {
-		Type = type;
 		StartTime = Time.time + delay;
 		mLastTime = lastTime;
 	}
