@@ -97,6 +97,7 @@ public class LevelTests {
 		Collider dissolve = Object.FindObjectOfType< DissolveObj >().Collide;
 		Material scroll = Object.FindObjectOfType< TextureScroll >().Mat;
 		Transform rotate = Object.FindObjectOfType< RotateConst >().transform;
+		Vector3 groundRotation = ground.transform.eulerAngles;
 
 		foreach( string part in new[] { "FallingGround", "FlashObj2", "FireBallTrigger", "Switch" } ) {
 			Assert.True( Scenes.Touch( part ) );
@@ -119,6 +120,8 @@ public class LevelTests {
 
 		TestGame.Fall();
 		Assert.True( ground.gameObject.activeSelf );
+		Assert.Equal( new Vector3( 0f, -0.5f, 25f ), ground.transform.position );
+		Assert.Equal( groundRotation, ground.transform.eulerAngles );
 		Assert.True( breakable.gameObject.activeSelf );
 		Assert.Equal( 0f, button.transform.position.y );
 		Assert.True( flash.VisualObj.activeSelf );

@@ -11,12 +11,14 @@ public class FallingGround : MonoBehaviour {
 		new Keyframe(1, 0.5f));
 
 	protected Vector3 mOriRotation;
+	protected Vector3 mOriPosition;
 	public float mShakeTime = 0.8f;
 	public Vector3 mShakeAmount = new Vector3(20, 0, 0);
 	void Start () {
 		mIsTriggered = false;
 		mElapsedTime = 0;
 		mOriRotation = transform.rotation.eulerAngles;
+		mOriPosition = transform.position;
 	}
 	
 	// Update is called once per frame
@@ -64,5 +66,7 @@ public class FallingGround : MonoBehaviour {
 		gameObject.SetActive(true);
 		mIsTriggered = false;
 		mElapsedTime = 0;
+		transform.position = mOriPosition;
+		transform.rotation = Quaternion.Euler(mOriRotation);
 	}
 }
