@@ -47,6 +47,8 @@ public class MenuTests {
 		Assert.Equal( "Kitty", cats.CatName.Name.text );
 		Assert.True( Scenes.CanTap( "Play" ) );
 		Assert.False( Scenes.CanTap( "BuyCat" ) );
+		// idling, the menu cat comes to the last of its idle animations too
+		TestGame.RunUntil( () => cats.MenuCat.Cat2.CurrentState == "B_yawn", 300f );
 
 		TestGame.Tap( "S" );
 		Assert.Equal( "Speed: how fast the ball rolls.", TestGame.Dialog );

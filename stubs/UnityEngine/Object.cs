@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine {
 	#region Objects
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class HideInInspector : Attribute { }
 
 	public class Object {
@@ -128,9 +126,9 @@ namespace UnityEngine {
 		public Component GetComponent(Type t) => mComponents.FirstOrDefault(t.IsInstanceOfType);
 
 		public void SendMessage(string name, object value = null) {
+			if (!activeInHierarchy) return;
 			foreach (var c in mComponents.ToList()) EngineLoop.Send(c, name, value);
 		}
-		public void SendMessage(string name, SendMessageOptions options) => SendMessage(name);
 	}
 
 	public class Component : Object {
@@ -141,6 +139,7 @@ namespace UnityEngine {
 		public string tag { get => mGameObject.tag; set => mGameObject.tag = value; }
 		public T GetComponent<T>() => mGameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => mGameObject.GetComponent(t);
+		public T[] GetComponents<T>() => mGameObject.mComponents.OfType<T>().ToArray();
 	}
 
 	public class Behaviour : Component {

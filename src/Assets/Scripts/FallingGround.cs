@@ -46,7 +46,7 @@ public class FallingGround : MonoBehaviour {
 			else
 			{
 				float dis = Physics.gravity.y * time * time * 0.5f;
-				transform.position += Vector3.up * dis;
+				transform.position = mOriPosition + Vector3.up * dis;
 			}
 		}
 	}

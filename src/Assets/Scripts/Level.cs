@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 
 public class Level : MonoBehaviour {
@@ -30,8 +31,14 @@ public class Level : MonoBehaviour {
 		ReturnToLastCheckPoint();
 	}
 
+	// SendMessage skips inactive objects, so each handler is called itself
 	void Revert( Transform t ) {
-		t.gameObject.SendMessage( "OnRevert", SendMessageOptions.DontRequireReceiver );
+		foreach( MonoBehaviour b in t.GetComponents< MonoBehaviour >() ) {
+			MethodInfo revert = b.GetType().GetMethod( "OnRevert", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic );
+			if( revert != null ) {
+				revert.Invoke( b, null );
+			}
+		}
 		foreach( Transform c in t ) {
 			Revert( c );
 		}

@@ -102,13 +102,13 @@ public class NGMenuCat : MonoBehaviour
 
 	private void ChangeAnimation ()
 	{
-		var name = IdleAnims [Random.Range (0, IdleAnims.Length - 1)];
+		var name = IdleAnims [Random.Range (0, IdleAnims.Length)];
 
 		while(true)
 		{
 			if(name == mCurAnim)
 			{
-				name = IdleAnims [Random.Range (0, IdleAnims.Length - 1)];
+				name = IdleAnims [Random.Range (0, IdleAnims.Length)];
 			}
 			else
 				break;

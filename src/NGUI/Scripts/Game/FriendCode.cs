@@ -27,7 +27,7 @@ public class FriendCode:MonoBehaviour {
         int seed = System.Guid.NewGuid().GetHashCode();
         Random.seed = seed;
         Debug.Log("Initializing for my friend code, the seed is: " + Random.seed);
-        return Codes[Random.Range(0, 9999)];
+        return Codes[Random.Range(0, 10000)];
     }
 
     public string GetRandomCode()

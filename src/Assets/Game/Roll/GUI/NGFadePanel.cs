@@ -42,7 +42,9 @@ public class NGFadePanel : MonoBehaviour {
 		mStep = EStep.FadeOut;
 		mElapsedTime = 0;
 		Panel.alpha = 1;
-		mCatEffect.StopSmoothly (0.3f);
+		if (mCatEffect != null) {
+			mCatEffect.StopSmoothly (0.3f);
+		}
 	}
 	#endregion
 	#region internal functions
